@@ -88,6 +88,7 @@ namespace VixenPPC2k3
         private static void SendDiscovery()
         {
             Socket requestSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+            requestSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, true);
             // Requests go to the limited broadcast address on port 41404, using a socket opened
             // and closed for each send.
             EndPoint remoteEp = new IPEndPoint(IPAddress.Broadcast, 41404);
@@ -150,13 +151,13 @@ namespace VixenPPC2k3
                     return;
                 }
                 FindResult responsePacket = new FindResult(findResultBuffer);
-                // The next receive is armed only after the reply has been parsed, because both use
-                // findResultBuffer.
-                ListenForResponses();
                 // The host is identified by the reply's sender address.
                 IPAddress hostCandidate = ((IPEndPoint)remoteEp).Address;
                 m_hostInterface.ChangeHost(hostCandidate);
                 m_discoveredHosts.Add(new Host(hostCandidate, m_hostInterface.HostName));
+                // The next receive is armed only after the reply has been parsed and its host
+                // named, because both use findResultBuffer and m_hostInterface.
+                ListenForResponses();
             }
         }
 
