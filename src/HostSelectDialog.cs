@@ -62,7 +62,7 @@ namespace VixenPPC2k3
             this.buttonOK.Enabled = false;
             this.buttonOK.Location = new System.Drawing.Point(155, 188);
             this.buttonOK.Name = "buttonOK";
-            this.buttonOK.Size = new System.Drawing.Size(72, 20);
+            this.buttonOK.Size = new System.Drawing.Size(72, 23);
             this.buttonOK.TabIndex = 3;
             this.buttonOK.Text = "OK";
             // 
@@ -71,7 +71,7 @@ namespace VixenPPC2k3
             this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.buttonCancel.Location = new System.Drawing.Point(233, 188);
             this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(72, 20);
+            this.buttonCancel.Size = new System.Drawing.Size(72, 23);
             this.buttonCancel.TabIndex = 4;
             this.buttonCancel.Text = "Cancel";
             // 

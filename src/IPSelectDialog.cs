@@ -48,7 +48,7 @@ namespace VixenPPC2k3
             this.buttonSelect.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonSelect.Location = new System.Drawing.Point(235, 57);
             this.buttonSelect.Name = "buttonSelect";
-            this.buttonSelect.Size = new System.Drawing.Size(72, 20);
+            this.buttonSelect.Size = new System.Drawing.Size(72, 23);
             this.buttonSelect.TabIndex = 2;
             this.buttonSelect.Text = "Select";
             // 
@@ -57,7 +57,7 @@ namespace VixenPPC2k3
             this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.buttonCancel.Location = new System.Drawing.Point(235, 83);
             this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(72, 20);
+            this.buttonCancel.Size = new System.Drawing.Size(72, 23);
             this.buttonCancel.TabIndex = 3;
             this.buttonCancel.Text = "Cancel";
             // 

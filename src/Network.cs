@@ -58,9 +58,20 @@ namespace VixenPPC2k3
                 IPEndPoint tmpEp = new IPEndPoint(IPAddress.Any, 0);
                 m_responseSocket.Bind(tmpEp);
                 int responsePort = ((IPEndPoint)m_responseSocket.LocalEndPoint).Port;
-                // Replies arrive on fixed port 41405 at the first address the host name resolves
-                // to. The request advertises this port.
-                m_udpListener = new UdpClient(new IPEndPoint(Dns.GetHostEntry(Dns.GetHostName()).AddressList[0], 41405));
+                // Replies arrive on fixed port 41405 at the client's address: the one the user
+                // selects when the host name resolves to several, else the first. The request
+                // advertises this address and port.
+                IPAddress[] addresses = Dns.GetHostEntry(Dns.GetHostName()).AddressList;
+                IPAddress clientAddress = addresses[0];
+                if (addresses.Length > 1)
+                {
+                    IPSelectDialog ipSelect = new IPSelectDialog(addresses);
+                    if (ipSelect.ShowDialog() == DialogResult.OK && ipSelect.SelectedAddress != null)
+                    {
+                        clientAddress = ipSelect.SelectedAddress;
+                    }
+                }
+                m_udpListener = new UdpClient(new IPEndPoint(clientAddress, 41405));
                 m_responseSocket = m_udpListener.Client;
                 responsePort = 41405;
 
@@ -71,7 +82,7 @@ namespace VixenPPC2k3
                 // missed.
                 ListenForResponses();
                 FindRequest requestPacket = new FindRequest();
-                requestPacket.responseAddress = BitConverter.ToInt32(Dns.GetHostEntry(Dns.GetHostName()).AddressList[0].GetAddressBytes(), 0);
+                requestPacket.responseAddress = BitConverter.ToInt32(clientAddress.GetAddressBytes(), 0);
                 requestPacket.responsePort = responsePort;
                 int serialSize = requestPacket.SerializeToPacket(findRequestBuffer);
 
