@@ -18,10 +18,10 @@ namespace VixenPPC2k3
             {
                 IPEndPoint senderEp = new IPEndPoint(IPAddress.Any, 0);
                 FindRequest request = new FindRequest(listener.Receive(ref senderEp));
-                FindResult result = new FindResult(new byte[8]);
+                byte[] packet = new byte[8];
+                FindResult result = new FindResult(packet);
                 result.resultAddress = BitConverter.ToInt32(ownAddress.GetAddressBytes(), 0);
                 result.resultPort = 41404;
-                byte[] packet = new byte[8];
                 int size = result.SerializeToPacket(packet);
                 IPEndPoint replyEp = new IPEndPoint(new IPAddress(BitConverter.GetBytes(request.responseAddress)), request.responsePort);
                 listener.Send(packet, size, replyEp);
