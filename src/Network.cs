@@ -70,8 +70,11 @@ namespace VixenPPC2k3
                     {
                         clientAddress = ipSelect.SelectedAddress;
                     }
+                    ipSelect.Dispose();
                 }
                 m_udpListener = new UdpClient(new IPEndPoint(clientAddress, 41405));
+                // The socket bound above gives way to the listener's, so it is closed first.
+                m_responseSocket.Close();
                 m_responseSocket = m_udpListener.Client;
                 responsePort = 41405;
 
@@ -118,7 +121,13 @@ namespace VixenPPC2k3
                 }
                 else
                 {
-                    HostSelectDialog hostSelect = new HostSelectDialog(m_discoveredHosts);
+                    HostSelectDialog hostSelect;
+                    // Replies are added on another thread, so the dialog copies the list under
+                    // its lock.
+                    lock (m_discoveredHosts)
+                    {
+                        hostSelect = new HostSelectDialog(m_discoveredHosts);
+                    }
                     if (hostSelect.ShowDialog() == DialogResult.OK)
                     {
                         ConnectToHost(hostSelect.SelectedHost);
@@ -129,9 +138,13 @@ namespace VixenPPC2k3
                         // ends discovery.
                         Close();
                     }
+                    hostSelect.Dispose();
                 }
                 // The list is emptied after a choice, whichever way the choice ended.
-                m_discoveredHosts.Clear();
+                lock (m_discoveredHosts)
+                {
+                    m_discoveredHosts.Clear();
+                }
                 
             }
             else
@@ -161,11 +174,23 @@ namespace VixenPPC2k3
                 {
                     return;
                 }
+                catch (SocketException)
+                {
+                    // A datagram longer than the buffer, or a network error, is skipped and the
+                    // next reply awaited.
+                    ListenForResponses();
+                    return;
+                }
                 FindResult responsePacket = new FindResult(findResultBuffer);
                 // The host is identified by the reply's sender address.
                 IPAddress hostCandidate = ((IPEndPoint)remoteEp).Address;
                 m_hostInterface.ChangeHost(hostCandidate);
-                m_discoveredHosts.Add(new Host(hostCandidate, m_hostInterface.HostName));
+                Host host = new Host(hostCandidate, m_hostInterface.HostName);
+                // The UI timer reads and clears the list, so the host is added under its lock.
+                lock (m_discoveredHosts)
+                {
+                    m_discoveredHosts.Add(host);
+                }
                 // The next receive is armed only after the reply has been parsed and its host
                 // named, because both use findResultBuffer and m_hostInterface.
                 ListenForResponses();
