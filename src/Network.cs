@@ -23,24 +23,10 @@ namespace VixenPPC2k3
         static private List<Host> m_discoveredHosts;
 
         public delegate void OnStatus(String message);
-        public static event OnStatus Status
-        {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add { m_event_Status += value; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove { m_event_Status -= value; }
-        }
-        private static OnStatus m_event_Status;
+        public static event OnStatus Status;
 
         public delegate void OnConnect();
-        public static event OnConnect Connected
-        {
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            add { m_event_Connected += value; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-            remove { m_event_Connected -= value; }
-        }
-        private static OnConnect m_event_Connected;
+        public static event OnConnect Connected;
 
         public static void Connect()
         {
@@ -203,13 +189,13 @@ namespace VixenPPC2k3
             // notified.
             Close();
             m_hostAddress = host.Address;
-            if (m_event_Status != null)
+            if (Status != null)
             {
-                m_event_Status("Connected to " + host.Name);
+                Status("Connected to " + host.Name);
             }
-            if (m_event_Connected != null)
+            if (Connected != null)
             {
-                m_event_Connected();
+                Connected();
             }
         }
 
