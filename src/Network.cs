@@ -41,8 +41,7 @@ namespace VixenPPC2k3
                 #endregion
 
                 m_responseSocket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
-                IPEndPoint tmpEp = new IPEndPoint(IPAddress.Any, 0);
-                m_responseSocket.Bind(tmpEp);
+                m_responseSocket.Bind(new IPEndPoint(IPAddress.Any, 0));
                 int responsePort = ((IPEndPoint)m_responseSocket.LocalEndPoint).Port;
                 // Replies arrive on fixed port 41405 at the client's address: the one the user
                 // selects when the host name resolves to several, else the first. The request
@@ -73,7 +72,7 @@ namespace VixenPPC2k3
                 FindRequest requestPacket = new FindRequest();
                 requestPacket.responseAddress = BitConverter.ToInt32(clientAddress.GetAddressBytes(), 0);
                 requestPacket.responsePort = responsePort;
-                int serialSize = requestPacket.SerializeToPacket(findRequestBuffer);
+                requestPacket.SerializeToPacket(findRequestBuffer);
 
                 // A Windows Forms timer, so Tick runs on the UI thread and can show the dialog. It
                 // rebroadcasts every second until at least one reply has arrived.
